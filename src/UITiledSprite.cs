@@ -1,0 +1,16 @@
+using System;
+using UnityEngine;
+[ExecuteInEditMode]
+public class UITiledSprite : UISlicedSprite
+{
+	/// <summary>
+	/// Always reports Tiled, whatever type the inherited sliced sprite would report.
+	/// </summary>
+	public override UISprite.Type type
+	{
+		get
+		{
+			return UISprite.Type.Tiled;
+		}
+	}
+}
