@@ -2,11 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// One level built in code, as its scene holds it: ground, the cat and the dog, the joystick, the
-/// camera, the zoom bar, the labels, two fish bones, a group of barrels and the start script.
+/// camera, the joysticks, the zoom bar, the labels, two fish bones, a group of barrels and the start script.
 /// </summary>
 public class Level
 {
-	public GameObject cat, dog, joystick, cameraObj, startUI, hintLab, caughtUI, fishUI, barrels, music;
+	public GameObject cat, dog, joysticks, joystick, cameraPad, cameraObj, startUI, hintLab, caughtUI, fishUI, barrels, music;
 	public GameObject[] fishbones;
 	public UILabel prompt, score, fish;
 	public UIScrollBar zoom;
@@ -40,6 +40,20 @@ public class Level
 		return go;
 	}
 
+	/// <summary>A joystick, or a touch pad, at a fraction of the screen; off until play starts.</summary>
+	GameObject Stick(string name, float x, bool pad)
+	{
+		GameObject go = Make(name, new Vector3(x, 0.3f, 0), "joystick");
+		go.transform.parent = joysticks.transform;
+		GUITexture gui = go.AddComponent<GUITexture>();
+		gui.texture = new Texture();
+		gui.pixelInset = new Rect(-50, -50, 100, 100);
+		TouchJoystick stick = go.AddComponent<TouchJoystick>();
+		stick.touchPad = pad;
+		stick.enabled = false;
+		return go;
+	}
+
 	static Animation Clips(GameObject go, params string[] names)
 	{
 		Animation anim = go.AddComponent<Animation>();
@@ -54,11 +68,9 @@ public class Level
 		music = Make("MusicObject", Vector3.zero);
 		AudioSource musSrc = music.AddComponent<AudioSource>();
 
-		joystick = Make("Joystick", new Vector3(0.2f, 0.3f, 0), "joystick");
-		GUITexture gui = joystick.AddComponent<GUITexture>();
-		gui.texture = new Texture();
-		gui.pixelInset = new Rect(-50, -50, 100, 100);
-		joystick.AddComponent<TouchJoystick>().enabled = false;
+		joysticks = Make("Joysticks", Vector3.zero);
+		joystick = Stick("Joystick", 0.2f, false);
+		cameraPad = Stick("CameraPad", 0.8f, true);
 
 		cat = Make("Cat", Vector3.zero, "Player");
 		dog = Make("Dog", new Vector3(0, 0, -25), "Enemy");
@@ -107,7 +119,7 @@ public class Level
 		DemolishTown demolish = cat.AddComponent<DemolishTown>();
 		demolish.Dog = dog;
 		demolish.fishboneUI = fishUI;
-		demolish.joysticks = joystick;
+		demolish.joysticks = joysticks;
 		demolish.MousicObj = musSrc;
 		demolish.fishScr = spawn;
 		cat.AddComponent<dialogueMove>().enabled = false;
@@ -120,7 +132,7 @@ public class Level
 		hunt.enabled = false;
 		hunt.Cat = cat;
 		hunt.caughtUI = caughtUI;
-		hunt.joysticks = joystick;
+		hunt.joysticks = joysticks;
 		hunt.fishUI = fishUI;
 		hunt.slowEffect = Hidden("DogSlow");
 		hunt.fastEffect = Hidden("DogFast");
@@ -143,7 +155,7 @@ public class Level
 		MouseOrbit orbit = cameraObj.AddComponent<MouseOrbit>();
 		orbit.enabled = false;
 		orbit.target = cat.transform;
-		orbit.touchJoystick = joystick;
+		orbit.touchJoystick = cameraPad;
 		orbit.scrollScr = zoom;
 		orbit.scrollLimit = 5;
 
@@ -154,7 +166,7 @@ public class Level
 		start.startUI = startUI;
 		start.hintLab = hintLab;
 		start.targLab = prompt = Label("Prompt");
-		start.joys = new TouchJoystick[] { joystick.GetComponent<TouchJoystick>() };
+		start.joys = new TouchJoystick[] { joystick.GetComponent<TouchJoystick>(), cameraPad.GetComponent<TouchJoystick>() };
 		start.musSrc = musSrc;
 	}
 

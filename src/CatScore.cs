@@ -59,6 +59,7 @@ public class CatScore : MonoBehaviour {
 				scLabs[r].GetComponent<ShowScoreLab>().fadeIn();
 				activeLab = true;
 			}
+			r = (r + 1) % scLabs.Length;
 		}
 	}
 	

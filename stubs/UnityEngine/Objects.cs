@@ -151,6 +151,7 @@ namespace UnityEngine
 		}
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
+		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 
 		public static GameObject Find(string name) { return Host.Live.FirstOrDefault(g => g.name == name); }

@@ -15,6 +15,12 @@ namespace UnityEngine
 		internal Vector3 Min { get { return transform.position + center - size * 0.5f; } }
 		internal Vector3 Max { get { return transform.position + center + size * 0.5f; } }
 
+		internal bool Holds(Vector3 p)
+		{
+			Vector3 a = Min, b = Max;
+			return a.x <= p.x && p.x <= b.x && a.y <= p.y && p.y <= b.y && a.z <= p.z && p.z <= b.z;
+		}
+
 		internal bool Overlaps(Vector3 min, Vector3 max)
 		{
 			Vector3 a = Min, b = Max;
@@ -104,7 +110,7 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit { distance = float.MaxValue };
 			Vector3 d = direction.normalized;
-			foreach (Collider c in Host.All<Collider>().Where(c => c.enabled && !c.Overlaps(origin, origin)))
+			foreach (Collider c in Host.All<Collider>().Where(c => c.enabled && !c.Holds(origin)))
 			{
 				float near = 0, far = distance;
 				float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };
