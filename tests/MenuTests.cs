@@ -492,6 +492,7 @@ public class MenuTests : Scene
 		item.transform.parent = panel.transform;
 		item.dragPanel = panel;
 		Host.Step(0.1f);
+		Assert.Equal(0.5f, alpha.GetComponent<Renderer>().material.color.a);
 		pop.fadeIn();
 		item.SendMessage("OnHover", true);
 		Assert.True(pop.isOn && pop.GetComponent<Animation>().IsPlaying("scorePop"));

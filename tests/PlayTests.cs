@@ -460,19 +460,27 @@ public class PlayTests : Scene
 	[Fact]
 	public void AnimalsTurnAwayFromObstaclesAndWalkOn()
 	{
-		Host.layers["BlockEnemyMove"] = 8;
-		Level.Make("Rock", new Vector3(0, 0, 1.5f)).AddComponent<BoxCollider>().gameObject.layer = 8;
-		Level.Make("Bush", new Vector3(5, 0, 1.5f)).AddComponent<BoxCollider>();
-		RabbitMove rabbit = Prop("Rabbit", Vector3.zero, "Untagged", true).AddComponent<RabbitMove>();
-		TurtleMove turtle = Prop("Turtle", new Vector3(5, 0, 0), "Untagged", true).AddComponent<TurtleMove>();
-		rabbit.maxMoveTime = turtle.maxMoveTime = 5;
-		rabbit.walkSpeed = turtle.walkSpeed = 1;
-		Host.Step(0.1f);
-		Assert.True(rabbit.transform.forward.z < -0.7f);
-		Assert.True(turtle.transform.forward.z > 0.99f);
-		Run(0.5f);
-		Assert.True(rabbit.transform.position.z < 0);
-		Assert.True(turtle.transform.position.z > 0.5f);
+		for (int kind = 0; kind < 2; kind++)
+		{
+			Host.Reset();
+			Host.layers["BlockEnemyMove"] = 8;
+			Level.Make("Rock", new Vector3(0, 0, 1.5f)).AddComponent<BoxCollider>().gameObject.layer = 8;
+			Level.Make("Bush", new Vector3(5, 0, 1.5f)).AddComponent<BoxCollider>();
+			Transform[] animals = new Transform[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject go = Prop("Animal", new Vector3(5 * i, 0, 0), "Untagged", true);
+				if (kind == 0) { RabbitMove r = go.AddComponent<RabbitMove>(); r.maxMoveTime = 5; r.walkSpeed = 1; }
+				else { TurtleMove t = go.AddComponent<TurtleMove>(); t.maxMoveTime = 5; t.walkSpeed = 1; }
+				animals[i] = go.transform;
+			}
+			Host.Step(0.1f);
+			Assert.True(animals[0].forward.z < -0.7f);
+			Assert.True(animals[1].forward.z > 0.99f);
+			Run(0.5f);
+			Assert.True(animals[0].position.z < 0);
+			Assert.True(animals[1].position.z > 0.5f);
+		}
 	}
 
 	[Fact]
