@@ -40,18 +40,17 @@ public class Level
 		return go;
 	}
 
-	/// <summary>A joystick, or a touch pad, at a fraction of the screen; off until play starts.</summary>
-	GameObject Stick(string name, float x, bool pad)
+	/// <summary>A joystick, or a touch pad, at a fraction of the screen width.</summary>
+	public static TouchJoystick Stick(string name, float x, bool pad, Transform parent = null)
 	{
 		GameObject go = Make(name, new Vector3(x, 0.3f, 0), "joystick");
-		go.transform.parent = joysticks.transform;
+		go.transform.parent = parent;
 		GUITexture gui = go.AddComponent<GUITexture>();
 		gui.texture = new Texture();
 		gui.pixelInset = new Rect(-50, -50, 100, 100);
 		TouchJoystick stick = go.AddComponent<TouchJoystick>();
 		stick.touchPad = pad;
-		stick.enabled = false;
-		return go;
+		return stick;
 	}
 
 	static Animation Clips(GameObject go, params string[] names)
@@ -69,8 +68,10 @@ public class Level
 		AudioSource musSrc = music.AddComponent<AudioSource>();
 
 		joysticks = Make("Joysticks", Vector3.zero);
-		joystick = Stick("Joystick", 0.2f, false);
-		cameraPad = Stick("CameraPad", 0.8f, true);
+		TouchJoystick move = Stick("Joystick", 0.2f, false, joysticks.transform), pad = Stick("CameraPad", 0.8f, true, joysticks.transform);
+		move.enabled = pad.enabled = false;
+		joystick = move.gameObject;
+		cameraPad = pad.gameObject;
 
 		cat = Make("Cat", Vector3.zero, "Player");
 		dog = Make("Dog", new Vector3(0, 0, -25), "Enemy");
@@ -166,7 +167,7 @@ public class Level
 		start.startUI = startUI;
 		start.hintLab = hintLab;
 		start.targLab = prompt = Label("Prompt");
-		start.joys = new TouchJoystick[] { joystick.GetComponent<TouchJoystick>(), cameraPad.GetComponent<TouchJoystick>() };
+		start.joys = new TouchJoystick[] { move, pad };
 		start.musSrc = musSrc;
 	}
 

@@ -52,17 +52,6 @@ public class PlayTests : Scene
 		Host.touches.Add(new Touch { fingerId = id, position = new Vector2(x, y), phase = phase });
 	}
 
-	static TouchJoystick Stick(float x, bool pad = false)
-	{
-		GameObject go = Level.Make("stick", new Vector3(x, 0.3f, 0), "joystick");
-		GUITexture gui = go.AddComponent<GUITexture>();
-		gui.texture = new Texture();
-		gui.pixelInset = new Rect(-50, -50, 100, 100);
-		TouchJoystick stick = go.AddComponent<TouchJoystick>();
-		stick.touchPad = pad;
-		return stick;
-	}
-
 	static void AssertNear(Vector3 expected, Vector3 actual, float within = 0.05f)
 	{
 		Assert.True(Vector3.Distance(expected, actual) < within, "expected " + expected + ", was " + actual);
@@ -88,7 +77,7 @@ public class PlayTests : Scene
 	[Fact]
 	public void JoystickAndTouchPadFollowTheirFingers()
 	{
-		TouchJoystick stick = Stick(0.2f), pad = Stick(0.7f, true);
+		TouchJoystick stick = Level.Stick("stick", 0.2f, false), pad = Level.Stick("pad", 0.7f, true);
 		Host.Step(0.1f);
 		Finger(0, 160, 144, TouchPhase.Began);
 		Host.Step(0.1f);
@@ -119,7 +108,7 @@ public class PlayTests : Scene
 	[Fact]
 	public void JoystickDeadZoneAndNormalize()
 	{
-		TouchJoystick stick = Stick(0.2f);
+		TouchJoystick stick = Level.Stick("stick", 0.2f, false);
 		stick.deadZone = new Vector2(0.2f, 0.2f);
 		stick.normalize = true;
 		Host.Step(0.1f);
@@ -277,8 +266,7 @@ public class PlayTests : Scene
 		Run(1.1f);
 		Level.Touch(400, 240, TouchPhase.Ended);
 		Run(0.3f);
-		Hold(0, 1, 0.1f);
-		for (int i = 0; i < 100 && !level.caughtUI.activeSelf; i++) { Level.Touch(160, 194, TouchPhase.Moved); Host.Step(0.05f); }
+		HoldUntil(() => level.caughtUI.activeSelf);
 		Assert.True(prop.rigidbody.velocity.z > 5);
 		Assert.False(prop.rigidbody.isKinematic || fence.rigidbody.isKinematic);
 		Assert.True(level.caughtUI.activeSelf);

@@ -7,9 +7,11 @@ public abstract class UITweener : MonoBehaviour
 	public float duration;
 	float elapsed;
 
-	protected static T Begin<T>(GameObject go, float duration) where T : UITweener, new()
+	/// <summary>Adds or reuses the tween on the object and gives it the target.</summary>
+	protected static T Begin<T>(GameObject go, float duration, System.Action<T> target) where T : UITweener, new()
 	{
 		T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
+		target(tween);
 		tween.duration = duration;
 		tween.elapsed = 0;
 		tween.enabled = true;
@@ -38,9 +40,7 @@ public class TweenAlpha : UITweener
 
 	public static TweenAlpha Begin(GameObject go, float duration, float alpha)
 	{
-		TweenAlpha tween = go.GetComponent<TweenAlpha>() ?? go.AddComponent<TweenAlpha>();
-		tween.to = alpha;
-		return Begin<TweenAlpha>(go, duration);
+		return Begin<TweenAlpha>(go, duration, t => t.to = alpha);
 	}
 	protected override void From() { from = alpha; }
 	protected override void Sample(float factor) { alpha = Mathf.Lerp(from, to, factor); }
@@ -53,9 +53,7 @@ public class TweenColor : UITweener
 
 	public static TweenColor Begin(GameObject go, float duration, Color color)
 	{
-		TweenColor tween = go.GetComponent<TweenColor>() ?? go.AddComponent<TweenColor>();
-		tween.to = color;
-		return Begin<TweenColor>(go, duration);
+		return Begin<TweenColor>(go, duration, t => t.to = color);
 	}
 	protected override void From() { from = color; }
 	protected override void Sample(float factor) { color = Color.Lerp(from, to, factor); }
@@ -67,9 +65,7 @@ public class TweenPosition : UITweener
 
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
-		TweenPosition tween = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();
-		tween.to = pos;
-		return Begin<TweenPosition>(go, duration);
+		return Begin<TweenPosition>(go, duration, t => t.to = pos);
 	}
 	protected override void From() { from = transform.localPosition; }
 	protected override void Sample(float factor) { transform.localPosition = Vector3.Lerp(from, to, factor); }
