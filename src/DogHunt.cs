@@ -23,9 +23,6 @@ public class DogHunt : MonoBehaviour
         _animation = GetComponent<Animation>() as Animation;
         agent = GetComponent<NavMeshAgent>() as NavMeshAgent;
         tCat = Cat.transform;
-        // startSpeed is read before the difficulty speed is applied, so the slow and boost timers
-        // restore the agent's original speed, not the difficulty speed.
-        startSpeed = agent.speed;
         // Levels 1 to 4 set the chase speed; any other value leaves runSpeed and accel at zero.
         int lvl = PlayerPrefs.GetInt("diffLevel");
 			switch(lvl) {
@@ -50,6 +47,7 @@ public class DogHunt : MonoBehaviour
 				
 			}
         agent.speed = runSpeed;
+        startSpeed = agent.speed;
         agent.acceleration = accel;
     }
 
@@ -139,7 +137,7 @@ public class DogHunt : MonoBehaviour
 		slowEffect.SetActive(false);
 	}
 	IEnumerator speedBoost () {
-		// Example: a start speed of 3.5 becomes 7 for three seconds.
+		// Example: a chase speed of 12 becomes 24 for three seconds.
 		agent.speed = startSpeed*2;
 		fastEffect.SetActive(true);
 		yield return new WaitForSeconds(3);

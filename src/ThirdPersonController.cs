@@ -326,6 +326,7 @@ public class ThirdPersonController : MonoBehaviour {
 	}
 	
 	void DidJump () {
+		jumping = true;
 		jumpingReachedApex = false;
 		lastJumpTime = Time.time;
 		lastJumpStartHeight = transform.position.y;

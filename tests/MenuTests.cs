@@ -296,7 +296,7 @@ public class MenuTests : Scene
 		Assert.Equal("Music Off", button.musicLab.text);
 		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
 		Click(button);
-		Assert.False(music.enabled);
+		Assert.False(music.enabled || music.isPlaying);
 		Assert.Equal(0, PlayerPrefs.GetInt("Music"));
 	}
 

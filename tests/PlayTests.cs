@@ -188,6 +188,11 @@ public class PlayTests : Scene
 		Assert.Equal(0, level.cat.transform.position.y);
 		HoldUntil(() => level.cat.transform.position.y > 0.1f, 1, 0);
 		Assert.True(level.cat.transform.position.y > 0.1f);
+		AnimationState pose = level.cat.GetComponent<Animation>()["Jump Cat"];
+		HoldUntil(() => pose.speed < 0, 1, 0);
+		Assert.True(pose.speed < 0);
+		HoldUntil(() => level.cat.transform.position.y == 0, 1, 0);
+		Assert.False(level.cat.GetComponent<ThirdPersonController>().jumping);
 	}
 
 	[Fact]
@@ -281,7 +286,7 @@ public class PlayTests : Scene
 	}
 
 	[Fact]
-	public void DogSpeedFollowsTheDifficulty()
+	public void DogSpeedFollowsTheDifficultyAndComesBackToItAfterARabbitOrAnOwl()
 	{
 		float[] speeds = { 0, 10, 12, 14.5f, 16, 0 };
 		for (int lvl = 0; lvl < speeds.Length; lvl++)
@@ -292,6 +297,18 @@ public class PlayTests : Scene
 			Host.Step(0.1f);
 			Assert.Equal(speeds[lvl], level.dog.GetComponent<NavMeshAgent>().speed);
 		}
+		Host.Reset();
+		NavMeshAgent dog = Play(-200).dog.GetComponent<NavMeshAgent>();
+		Prop("Rabbit", dog.transform.position, "Untagged", true).AddComponent<RabbitMove>().maxMoveTime = 5;
+		Host.Step(0.1f);
+		Assert.Equal(24, dog.speed);
+		Run(3);
+		Assert.Equal(12, dog.speed);
+		Prop("Owl", dog.transform.position, "Untagged", true).AddComponent<OwlScr>();
+		Host.Step(0.1f);
+		Assert.Equal(1, dog.speed);
+		Run(3);
+		Assert.Equal(12, dog.speed);
 	}
 
 	[Fact]

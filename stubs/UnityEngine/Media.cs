@@ -16,6 +16,9 @@ namespace UnityEngine
 		/// <summary>The clips played one-shot, in order.</summary>
 		public List<AudioClip> oneShots = new List<AudioClip>();
 
+		/// <summary>Disabling a source stops it, as in Unity.</summary>
+		public new bool enabled { get { return base.enabled; } set { base.enabled = value; if (!value) Stop(); } }
+
 		/// <summary>A disabled source does not play.</summary>
 		public void Play() { if (enabled) { isPlaying = true; paused = false; } }
 		public void Pause() { if (isPlaying) paused = true; isPlaying = false; }
