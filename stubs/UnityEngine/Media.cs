@@ -17,7 +17,7 @@ namespace UnityEngine
 		public List<AudioClip> oneShots = new List<AudioClip>();
 
 		/// <summary>Disabling a source stops it, as in Unity.</summary>
-		public new bool enabled { get { return base.enabled; } set { base.enabled = value; if (!value) Stop(); } }
+		public override bool enabled { get { return base.enabled; } set { base.enabled = value; if (!value) Stop(); } }
 
 		/// <summary>A disabled source does not play.</summary>
 		public void Play() { if (enabled) { isPlaying = true; paused = false; } }

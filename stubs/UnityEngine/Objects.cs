@@ -56,7 +56,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
+		public virtual bool enabled { get; set; } = true;
 	}
 
 	public class MonoBehaviour : Behaviour
