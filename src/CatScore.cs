@@ -45,8 +45,8 @@ public class CatScore : MonoBehaviour {
 		score += tempScore;
 		scorelab.text = score.ToString();
 		
-		// Integer Random.Range excludes its upper bound, so the pick lies in 0..Length-2.
-		var r = Random.Range(0, scLabs.Length-1);
+		// Integer Random.Range excludes its upper bound, so the pick lies in 0..Length-1.
+		var r = Random.Range(0, scLabs.Length);
 		int rCount = 0; 
 		
 		bool activeLab = false;

@@ -22,9 +22,9 @@ public class FenceScr : MonoBehaviour
 			
 			if(curChild.rigidbody != null)
 			{
-				curChild.rigidbody.AddForce(difRot * hitMult,ForceMode.Impulse);
 				curChild.rigidbody.useGravity = true;
 				curChild.rigidbody.isKinematic = false;
+				curChild.rigidbody.AddForce(difRot * hitMult,ForceMode.Impulse);
 			}
 		}
 	}

@@ -60,7 +60,7 @@ public class RabbitMove : MonoBehaviour {
                 if (hitOtherG && hit.collider.gameObject.layer == LayerObstacle) {
                     // Adding 140 to 200 degrees sends it roughly back the way it came, for example
                     // 90 plus 180 gives 270.
-                    currectRotation = currectRotation + Random.Range(140f, 200f);
+                    currectRotation = transform.eulerAngles.y + Random.Range(140f, 200f);
                     transform.rotation = Quaternion.Euler(new Vector3(0, currectRotation, 0));
                     // The longer minimum after a bounce keeps it from picking a new random heading
                     // straight back into the wall.

@@ -147,10 +147,10 @@ public class TouchJoystick : MonoBehaviour
 		}
 
 		// Locate all the joysticks in the scene and add them to the list.
-        if (!enumeratedJoysticks)
+        if (!enumeratedJoysticks || !joysticks.Contains(this))
         {
-            // The list is static and built once, by whichever joystick wakes first; all joysticks
-            // then share it.
+            // The list is static and built once a scene, by whichever joystick wakes first; all
+            // joysticks then share it.
             try
 			{
 				GameObject[] joystickObjects = GameObject.FindGameObjectsWithTag(joysticksTag);

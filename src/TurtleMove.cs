@@ -57,7 +57,7 @@ public class TurtleMove : MonoBehaviour {
 			if(hitOtherG && hit.collider.gameObject.layer == LayerObstacle) {
 				// A 140 to 200 degree turn sends it roughly back, for example 30 plus 160 gives
 				// 190.
-				currectRotation = currectRotation + Random.Range(140f, 200f);  
+				currectRotation = transform.eulerAngles.y + Random.Range(140f, 200f);  
                 transform.rotation = Quaternion.Euler(new Vector3(0, currectRotation, 0));
 				// The longer minimum after a bounce gives it time to clear the obstacle.
 				moveTime  = Random.Range(2f, maxMoveTime);

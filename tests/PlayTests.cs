@@ -77,6 +77,9 @@ public class PlayTests : Scene
 	[Fact]
 	public void JoystickAndTouchPadFollowTheirFingers()
 	{
+		Level.Stick("earlier scene", 0.2f, false);
+		Host.Step(0.1f);
+		Host.Reset();
 		TouchJoystick stick = Level.Stick("stick", 0.2f, false), pad = Level.Stick("pad", 0.7f, true);
 		Host.Step(0.1f);
 		Finger(0, 160, 144, TouchPhase.Began);
@@ -318,11 +321,12 @@ public class PlayTests : Scene
 		PlayerPrefs.SetInt("diffLevel", 3);
 		PlayerPrefs.SetInt("HighScore", 100);
 		Host.Step(0.1f);
+		Random.seed = 0;
 		score.addScore(10);
 		score.addScore(5);
 		Assert.Equal("45", score.scorelab.text);
-		Assert.Equal("+30", score.scLabs[0].GetComponent<UILabel>().text);
-		Assert.Equal("+15", score.scLabs[1].GetComponent<UILabel>().text);
+		Assert.Equal("+30", score.scLabs[1].GetComponent<UILabel>().text);
+		Assert.Equal("+15", score.scLabs[0].GetComponent<UILabel>().text);
 		score.addFish();
 		Assert.Equal(1, PlayerPrefs.GetInt("fishBones"));
 		score.saveScore();
@@ -352,6 +356,10 @@ public class PlayTests : Scene
 			Run(0.5f);
 			Assert.False(level.cat.GetComponent<ThirdPersonController>().isRolling);
 		}
+		FenceScr fence = Prop("Fence", new Vector3(0, 0, 5), "Fence").AddComponent<FenceScr>();
+		Host.Step(0.1f);
+		fence.wasHit(Vector3.zero);
+		Assert.True(fence.rigidbody.velocity.z > 5 && !fence.collider.enabled);
 	}
 
 	[Fact]

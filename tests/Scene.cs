@@ -10,7 +10,6 @@ public abstract class Scene
 	protected Scene()
 	{
 		Host.Reset();
-		typeof(TouchJoystick).GetField("enumeratedJoysticks", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
 	}
 
 	protected static GameObject Make(string name = "go", string tag = "Untagged", bool active = true)
