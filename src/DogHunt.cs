@@ -20,8 +20,8 @@ public class DogHunt : MonoBehaviour
 
     void Awake()
     {
-        _animation = GetComponent<Animation>() as Animation;
-        agent = GetComponent<NavMeshAgent>() as NavMeshAgent;
+        _animation = GetComponent<Animation>();
+        agent = GetComponent<NavMeshAgent>();
         tCat = Cat.transform;
         // Levels 1 to 4 set the chase speed; any other value leaves runSpeed and accel at zero.
         int lvl = PlayerPrefs.GetInt("diffLevel");
@@ -61,7 +61,7 @@ public class DogHunt : MonoBehaviour
     {
         if (other.gameObject.tag == "phObj")
         {
-			HasEffect hasEffect =  other.gameObject.GetComponent<HasEffect>() as HasEffect;
+			HasEffect hasEffect =  other.gameObject.GetComponent<HasEffect>();
 			if(hasEffect != null) {
 				if(hasEffect.Effect != null) {
 					hasEffect.Effect.SetActive(true);
@@ -85,7 +85,7 @@ public class DogHunt : MonoBehaviour
 
         if (other.gameObject.tag == "phGroup" || other.gameObject.tag == "Fence")
         {
-            PhysicsGroup physG = other.gameObject.GetComponent<PhysicsGroup>() as PhysicsGroup;
+            PhysicsGroup physG = other.gameObject.GetComponent<PhysicsGroup>();
 
             if (physG != null)
             {

@@ -31,12 +31,12 @@ public class OwlScr : MonoBehaviour {
     void OnTriggerEnter(Collider other) {
 		// Only the player carries CatScore, so props and the dog slow nothing and score nothing.
 		if(other.gameObject.tag == "Player" || other.gameObject.tag == "Enemy" || other.gameObject.tag == "phObj") {
-			ThirdPersonController tps = other.gameObject.GetComponent<ThirdPersonController>() as ThirdPersonController;
+			ThirdPersonController tps = other.gameObject.GetComponent<ThirdPersonController>();
 			if(tps != null) {
 				tps.speedChange(true);
 			}
 			
-			DogHunt dogHunt = other.gameObject.GetComponent<DogHunt>() as DogHunt;
+			DogHunt dogHunt = other.gameObject.GetComponent<DogHunt>();
 			if(dogHunt != null) {
 				dogHunt.speedChange(true);
 			}
@@ -62,7 +62,7 @@ public class OwlScr : MonoBehaviour {
 			_animation.Play("Fall Owl");
 			StartCoroutine(Reset());
 			
-			CatScore CS = other.gameObject.GetComponent<CatScore>() as CatScore;
+			CatScore CS = other.gameObject.GetComponent<CatScore>();
 			if(CS!=null) {
 				CS.addScore(60);
 			}

@@ -94,19 +94,19 @@ public class RabbitMove : MonoBehaviour {
         }
 		
 		if (other.gameObject.tag == "Player" || other.gameObject.tag == "Enemy") {
-			ThirdPersonController tps = other.gameObject.GetComponent<ThirdPersonController>() as ThirdPersonController;	
+			ThirdPersonController tps = other.gameObject.GetComponent<ThirdPersonController>();	
 			if(tps != null) {
 				// Passing false means a speed boost, unlike the owl which slows.
 				tps.speedChange(false);
 			}
 			
-			DogHunt dogHunt = other.gameObject.GetComponent<DogHunt>() as DogHunt;
+			DogHunt dogHunt = other.gameObject.GetComponent<DogHunt>();
 			if(dogHunt != null) {
 				dogHunt.speedChange(false);
 			}
 			
 			gotHit(other.transform.position);
-			CatScore CS = other.gameObject.GetComponent<CatScore>() as CatScore;
+			CatScore CS = other.gameObject.GetComponent<CatScore>();
 			if(CS!=null) {
 				CS.addScore(100);
 			}

@@ -8,7 +8,7 @@ public class ShowScoreLab : MonoBehaviour {
 	public bool isOn;
 	
 	public void fadeIn() {
-		Animation _anim = GetComponent<Animation>() as Animation;
+		Animation _anim = GetComponent<Animation>();
 		// isOn stays true until both the stay and fade-out times have passed.
 		_anim.Play("scorePop");
 		isOn = true;

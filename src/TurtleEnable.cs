@@ -28,8 +28,8 @@ public class TurtleEnable : MonoBehaviour {
 	void OnTriggerExit ( Collider other ) {
 		if(other.gameObject.tag == "Player") {
 			
-			TurtleMove ttm = Turtle.GetComponent<TurtleMove>() as TurtleMove;
-			RabbitMove rbm = Turtle.GetComponent<RabbitMove>() as RabbitMove;
+			TurtleMove ttm = Turtle.GetComponent<TurtleMove>();
+			RabbitMove rbm = Turtle.GetComponent<RabbitMove>();
 			
 			bool isturHit = false;
 			

@@ -94,7 +94,7 @@ public class TurtleMove : MonoBehaviour {
 		if (other.gameObject.tag == "Player" || other.gameObject.tag == "Enemy") {
 			gotHit(other.transform.position);
 			// Only the player has CatScore, so the dog knocks it over without scoring.
-			CatScore CS = other.gameObject.GetComponent<CatScore>() as CatScore;
+			CatScore CS = other.gameObject.GetComponent<CatScore>();
 			if(CS!=null) {
 				CS.addScore(70);
 			}

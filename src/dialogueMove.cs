@@ -14,7 +14,7 @@ public class dialogueMove : MonoBehaviour {
 	private ThirdPersonController tpsScr;
 	
 	void Awake () {
-		tpsScr = transform.GetComponent<ThirdPersonController>() as ThirdPersonController;
+		tpsScr = transform.GetComponent<ThirdPersonController>();
 	}
 	
 	void Update () {

@@ -8,6 +8,6 @@ public class getZoom : MonoBehaviour
 		
 		// Restores the saved scroll value; without the key the bar keeps its inspector value.
 		if(PlayerPrefs.HasKey("scrollValue"))
-        thisSlider.scrollValue = (float)PlayerPrefs.GetFloat("scrollValue");
+        thisSlider.scrollValue = PlayerPrefs.GetFloat("scrollValue");
     }
 }
