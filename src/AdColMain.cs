@@ -41,7 +41,7 @@ public class AdColMain : MonoBehaviour
 
 	}
 
-	void OnVideoFinished(bool asd)
+	void OnVideoFinished(bool adShown)
 	{
 		mAud.Play();
 

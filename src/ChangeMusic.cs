@@ -14,7 +14,7 @@ public class ChangeMusic : MonoBehaviour
 	/// <summary>
 	/// Applied per frame, so fade time follows frame rate: volume 1 takes 1000 frames.
 	/// </summary>
-	float voulmeChange = 0.001f;
+	float volumeChange = 0.001f;
 
 	void Start () 
 	{
@@ -56,7 +56,7 @@ public class ChangeMusic : MonoBehaviour
 		{
 			if(curVolume > 0)
 			{
-				curVolume -= voulmeChange;
+				curVolume -= volumeChange;
 
 				BGMusicAud.audio.volume = curVolume;
 			}

@@ -72,13 +72,13 @@ public class DogHunt : MonoBehaviour
 			}
             // Assumes every "phObj" has a Rigidbody; it is released from kinematic so the impulse
             // pushes it away from the dog.
-            Rigidbody rbPypObj = other.gameObject.rigidbody;
-            rbPypObj.isKinematic = false;
-            rbPypObj.useGravity = true;
+            Rigidbody rbPhObj = other.gameObject.rigidbody;
+            rbPhObj.isKinematic = false;
+            rbPhObj.useGravity = true;
             Vector3 forceMe = other.transform.position;
             forceMe -= transform.position;
             forceMe.Normalize();
-            rbPypObj.AddForce(forceMe * 7, ForceMode.Impulse);
+            rbPhObj.AddForce(forceMe * 7, ForceMode.Impulse);
 
 
         }

@@ -42,9 +42,9 @@ public class OwlScr : MonoBehaviour {
 			}
 			
 			// The force points from the hitter to the owl, so it flies away from whatever hit it.
-			Vector3 pperpFrce = transform.position;
-			pperpFrce -= other.transform.position;
-			pperpFrce.Normalize();
+			Vector3 forceDir = transform.position;
+			forceDir -= other.transform.position;
+			forceDir.Normalize();
 			
 			
 			 
@@ -54,7 +54,7 @@ public class OwlScr : MonoBehaviour {
             rigidbody.useGravity = true;
 			
 			
-			rigidbody.AddForce(pperpFrce*forceMult, ForceMode.Impulse);
+			rigidbody.AddForce(forceDir*forceMult, ForceMode.Impulse);
 			rigidbody.AddTorque(Vector3.left*forceMult, ForceMode.Impulse);
 			
 			

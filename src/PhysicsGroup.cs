@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class PhysicsGroup : MonoBehaviour 
 {
-	Transform[] tClildren;
+	Transform[] tChildren;
 	public float hitMult = 7.0f;
 	// Use this for initialization
 	void Start () 
 	{
-		tClildren = GetComponentsInChildren<Transform>();
+		tChildren = GetComponentsInChildren<Transform>();
 	}
 	
 	public void wasHit(Vector3 incPos)
@@ -16,11 +16,11 @@ public class PhysicsGroup : MonoBehaviour
 		collider.enabled = false;
 		// GetComponentsInChildren also returns this object's own transform, so a rigidbody here is
 		// pushed too.
-		foreach(Transform curChild in tClildren)
+		foreach(Transform curChild in tChildren)
 		{
-			Vector3 difRot = curChild.position;
-			difRot-=incPos;
-			difRot.Normalize();
+			Vector3 forceDir = curChild.position;
+			forceDir-=incPos;
+			forceDir.Normalize();
 			
 			if(curChild.rigidbody != null)
 			{
@@ -28,7 +28,7 @@ public class PhysicsGroup : MonoBehaviour
 				// ignored.
 				curChild.rigidbody.useGravity = true;
 				curChild.rigidbody.isKinematic = false;
-				curChild.rigidbody.AddForce(difRot * hitMult,ForceMode.Impulse);
+				curChild.rigidbody.AddForce(forceDir * hitMult,ForceMode.Impulse);
 			}
 		}
 	}

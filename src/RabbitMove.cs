@@ -12,7 +12,7 @@ public class RabbitMove : MonoBehaviour {
     float raycastDistance = 2f;
     int LayerObstacle;
     int changedir;
-    float currectRotation;
+    float currentRotation;
     Animation _animation;
     public bool isHit;
     AudioSource sfxSrc;
@@ -60,8 +60,8 @@ public class RabbitMove : MonoBehaviour {
                 if (hitOtherG && hit.collider.gameObject.layer == LayerObstacle) {
                     // Adding 140 to 200 degrees sends it roughly back the way it came, for example
                     // 90 plus 180 gives 270.
-                    currectRotation = transform.eulerAngles.y + Random.Range(140f, 200f);
-                    transform.rotation = Quaternion.Euler(new Vector3(0, currectRotation, 0));
+                    currentRotation = transform.eulerAngles.y + Random.Range(140f, 200f);
+                    transform.rotation = Quaternion.Euler(new Vector3(0, currentRotation, 0));
                     // The longer minimum after a bounce keeps it from picking a new random heading
                     // straight back into the wall.
                     moveTime = Random.Range(2f, maxMoveTime);
@@ -80,8 +80,8 @@ public class RabbitMove : MonoBehaviour {
 
     public void getNewMove() {
 
-        currectRotation = Random.Range(0f, 360f);
-        transform.rotation = Quaternion.Euler(new Vector3(0, currectRotation, 0));
+        currentRotation = Random.Range(0f, 360f);
+        transform.rotation = Quaternion.Euler(new Vector3(0, currentRotation, 0));
         moveTime = Random.Range(1f, maxMoveTime);
 
     }
@@ -116,16 +116,16 @@ public class RabbitMove : MonoBehaviour {
     void gotHit(Vector3 pos) {
         isHit = true;
         
-        Vector3 pperpFrce = transform.position;
-		pperpFrce -= pos;
-		pperpFrce.Normalize();
+        Vector3 forceDir = transform.position;
+		forceDir -= pos;
+		forceDir.Normalize();
 
         collider.isTrigger = false;
         rigidbody.isKinematic = false;
         rigidbody.useGravity = true;
 
 
-        rigidbody.AddForce(pperpFrce * forceMult, ForceMode.Impulse);
+        rigidbody.AddForce(forceDir * forceMult, ForceMode.Impulse);
         rigidbody.AddTorque(Vector3.left * forceMult, ForceMode.Impulse);
 
         _animation.Play("Punch");

@@ -11,7 +11,7 @@ public class TurtleMove : MonoBehaviour {
 	float raycastDistance = 2f;
  	int LayerObstacle;
 	int changedir;
-	float currectRotation;
+	float currentRotation;
 	Animation _animation;
 	public bool isHit;
 	AudioSource sfxSrc;
@@ -57,8 +57,8 @@ public class TurtleMove : MonoBehaviour {
 			if(hitOtherG && hit.collider.gameObject.layer == LayerObstacle) {
 				// A 140 to 200 degree turn sends it roughly back, for example 30 plus 160 gives
 				// 190.
-				currectRotation = transform.eulerAngles.y + Random.Range(140f, 200f);  
-                transform.rotation = Quaternion.Euler(new Vector3(0, currectRotation, 0));
+				currentRotation = transform.eulerAngles.y + Random.Range(140f, 200f);  
+                transform.rotation = Quaternion.Euler(new Vector3(0, currentRotation, 0));
 				// The longer minimum after a bounce gives it time to clear the obstacle.
 				moveTime  = Random.Range(2f, maxMoveTime);
 				changedir++;
@@ -77,8 +77,8 @@ public class TurtleMove : MonoBehaviour {
 	
 	public void getNewMove() {
 		  
-		currectRotation = Random.Range(0f, 360f);	
-		transform.rotation = Quaternion.Euler(new Vector3(0, currectRotation, 0));
+		currentRotation = Random.Range(0f, 360f);	
+		transform.rotation = Quaternion.Euler(new Vector3(0, currentRotation, 0));
 		moveTime  = Random.Range(1f, maxMoveTime);
 		
 	}
@@ -105,16 +105,16 @@ public class TurtleMove : MonoBehaviour {
 		isHit = true;
 		
 		// The impulse points away from the hitter so the turtle flies off from it.
-		Vector3 pperpFrce = transform.position;
-		pperpFrce -= pos;
-		pperpFrce.Normalize();
+		Vector3 forceDir = transform.position;
+		forceDir -= pos;
+		forceDir.Normalize();
 		
 		collider.isTrigger = false;
         rigidbody.isKinematic = false;
         rigidbody.useGravity = true;
 		
 		
-		rigidbody.AddForce(pperpFrce*forceMult, ForceMode.Impulse);
+		rigidbody.AddForce(forceDir*forceMult, ForceMode.Impulse);
 		rigidbody.AddTorque(Vector3.left*forceMult, ForceMode.Impulse);
 		
 		_animation.Play("Fall Turtle");

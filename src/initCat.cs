@@ -101,9 +101,9 @@ public class initCat : MonoBehaviour
 						Camera.main.gameObject.GetComponent<MouseOrbit>().enabled = true;
 						
 						//Enable joysticks
-						foreach (TouchJoystick join in joys)
+						foreach (TouchJoystick joystick in joys)
 						{
-							join.Enable();
+							joystick.Enable();
 						}
 						
 						// Deactivating this object stops its Update, so the game starts only once.
