@@ -56,7 +56,7 @@ public class CatScore : MonoBehaviour {
 			
 			if(!scrLab.isOn){
 				scLabs[r].GetComponent<UILabel>().text = "+"+tempScore;
-				scLabs[r].GetComponent<ShowScoreLab>().fadeIn();
+				scrLab.fadeIn();
 				activeLab = true;
 			}
 			r = (r + 1) % scLabs.Length;

@@ -604,8 +604,7 @@ public class ThirdPersonController : MonoBehaviour {
 	public void reset(){
 		if(recoverHit){
 			recoverHit = false;
-			Vector3 tempPos = new Vector3(transform.position.x,groundedPos.y,transform.position.z);
-			transform.position = tempPos;
+			transform.position = new Vector3(transform.position.x,groundedPos.y,transform.position.z);
 		}
 		
 		dialogueMove dmScr = gameObject.GetComponent<dialogueMove>();

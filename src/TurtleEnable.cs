@@ -35,10 +35,10 @@ public class TurtleEnable : MonoBehaviour {
 			
 			// The same trigger serves both turtles and rabbits; turtles are checked first.
 			if(ttm != null) {
-				isturHit = Turtle.GetComponent<TurtleMove>().isHit;
+				isturHit = ttm.isHit;
 			}
 			else if(rbm != null) {
-				isturHit = Turtle.GetComponent<RabbitMove>().isHit;
+				isturHit = rbm.isHit;
 			}
 			
 			
@@ -49,11 +49,11 @@ public class TurtleEnable : MonoBehaviour {
 			}
 			else {
 				if(ttm != null) {
-					Turtle.GetComponent<TurtleMove>().Reset();
+					ttm.Reset();
 					
 				}
 				else if(rbm != null) {
-					Turtle.GetComponent<RabbitMove>().Reset();
+					rbm.Reset();
 				}
 				
 			}	

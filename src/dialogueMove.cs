@@ -60,9 +60,8 @@ public class dialogueMove : MonoBehaviour {
 	}
 	
 	void lookAtTargetRotation () {
-		Vector3 targetP = pPos;
 		// Heights are flattened so the character only turns about the vertical axis.
-		Vector3 look = new Vector3(targetP.x, 0, targetP.z);
+		Vector3 look = new Vector3(pPos.x, 0, pPos.z);
 		Vector3 targetPos = new Vector3(transform.position.x, 0, transform.position.z);
 		// LookRotation needs a non-zero direction, so no turn is made when standing directly over
 		// the target.
